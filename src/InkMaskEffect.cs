@@ -20,7 +20,7 @@ public class InkMaskEffect : MonoBehaviour {
 
 
     #region Properties
-    protected Material Live2dTweenAlphaMaterial
+    protected Material InkMaskComposeMaterial
     {
         get 
         {
@@ -79,7 +79,7 @@ public class InkMaskEffect : MonoBehaviour {
             ghostCam.rect = new Rect (0, 0, 1, 1);
             ghostCam.renderingPath = RenderingPath.VertexLit;
         }
-        Graphics.Blit (ghostTexture, destination, Live2dTweenAlphaMaterial);
+        Graphics.Blit (ghostTexture, destination, InkMaskComposeMaterial);
     }
 
     void OnDisable () {
